@@ -1,0 +1,6 @@
+/// <summary>
+/// Type of PlyerMStright's animationManager field, which nothing uses.
+/// </summary>
+public class AnimationManager
+{
+}
