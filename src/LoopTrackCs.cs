@@ -256,16 +256,14 @@ public class LoopTrackCs : MonoBehaviour {
                 randomTheme = UnityEngine.Random.Range(MinRandomRange, MaxRandomRange);
                 print("randomTheme1.." + randomTheme);
                 // Repeating the last theme bumps it up by one; with R equal to 3 and
-                // MaxRandomRange at 4 that gives 4, which the branch below never sees because this
-                // is an else-if.
+                // MaxRandomRange at 4 that gives 4, which the test below brings back in range.
                 if (randomTheme == R)
                 {
                     randomTheme++;
                 }
-                else if (randomTheme >totalTracks-1)
+                if (randomTheme >totalTracks-1)
                 {
-                    // Only reached when the first test fails, so an index past the last theme
-                    // steps back by two rather than wrapping.
+                    // An index past the last theme steps back by two rather than wrapping.
                     randomTheme=randomTheme-2;
                 }
                 R = randomTheme;

@@ -94,7 +94,7 @@ public class SmoothFollowCs : MonoBehaviour
 		
 		
 		
-		if(target && (PlyerMStright.playerStraight && !PlyerMStright.playerStraight.StopRun) )
+		if(target && PlyerMStright.playerStraight)
 		{
 		
 			

@@ -42,13 +42,6 @@ public class TryAgain : MonoBehaviour {
 		Coins.fontSize=Screen.width/18;
 		Distance.fontSize=Screen.width/18;
 		
-		// These texts are set once, before OnGUI has computed the totals, so they show the fields'
-		// starting values of zero.
-		highTxt.text = BestDistance.ToString();
-		Coins.text = TotalCoins.ToString();
-		Distance.text = TotalDistance.ToString();
-		
-		
 	}
 	
 	
@@ -88,6 +81,9 @@ public class TryAgain : MonoBehaviour {
 			{
 				BestDistance=TotalDistancePrev;
 			}
+			highTxt.text = BestDistance.ToString();
+			Coins.text = TotalCoins.ToString();
+			Distance.text = TotalDistance.ToString();
 		}
 	}
 	
