@@ -140,7 +140,7 @@ public class PlyerMStright : MonoBehaviour
 		
 	/// <summary>
 	/// Handles a tap while stopped: only buys a continue when stored coins exceed the current price
-	/// strictly.
+	/// strictly; END opens game over.
 	/// </summary>
 	void MovementControl(Vector2 position)
 	{
@@ -174,6 +174,10 @@ public class PlyerMStright : MonoBehaviour
 			
 	    	
 		  }
+		if(END.GetScreenRect().Contains(position))
+		{
+			Application.LoadLevel("TryAgain");
+		}
 		
 	}
 	/// <summary>
@@ -260,12 +264,13 @@ public class PlyerMStright : MonoBehaviour
 					if(tempx > tempy) {
 						if(tempx > minimumDrag) { 
 							
-							// Horizontal swipes only re-arm nothing and consume the gesture; lane
-							// changes are not triggered here.
+							// A left swipe moves one lane left, a right swipe one lane right.
 							if(XX < 0) {
+							LeftTurn();
 							canPlayerMove = false;
 							}				
 							else {
+							RightTurn();
 							canPlayerMove = false;
 								
 							}
