@@ -83,6 +83,7 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 		public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
+		public T[] GetComponents<T>() where T : Component => components.OfType<T>().ToArray();
 
 		/// <summary>Calls the method of that name on every script of this object.</summary>
 		public void SendMessage(string methodName)
