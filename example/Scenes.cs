@@ -54,7 +54,7 @@ public static class Scenes
 
 	static Camera MainCamera(float x = 0, float y = 0, float z = -10) => Obj("Main Camera", x, y, z, tag: "MainCamera").AddComponent<Camera>();
 
-	/// <summary>A runner prefab: the body and its scripts at the root, the collider AJ, and the side camera.</summary>
+	/// <summary>A runner prefab: the body and its scripts at the root, the collider AJ, a blank model and the side camera.</summary>
 	static GameObject Runner(string name)
 	{
 		GameObject root = Obj(name, tag: "Player");
@@ -71,6 +71,7 @@ public static class Scenes
 		runner.slideClip = Clip("slide");
 		runner.magnetClip = Clip("magnet");
 		Box(Obj("AJ", parent: root));
+		Obj(name + "Model", parent: root);
 		GameObject side = Obj("SideCamera", 25, 2, 5, root);
 		side.AddComponent<Camera>();
 		side.AddComponent<SmoothFollow>().target = root.transform;
