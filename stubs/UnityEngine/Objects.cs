@@ -59,8 +59,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject() : this("New Game Object") { }
-
 		public bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public Transform transform => (Transform)components[0];
@@ -203,7 +201,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulerAngles) => localRotation = localRotation * Quaternion.Euler(eulerAngles);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
-		public int childCount => children.Count;
 		public int GetChildCount() => children.Count;
 		public Transform GetChild(int index) => children[index];
 	}
