@@ -84,10 +84,7 @@ namespace UnityEngine
 		public T[] GetComponents<T>() where T : Component => components.OfType<T>().ToArray();
 
 		/// <summary>Calls the method of that name on every script of this object.</summary>
-		public void SendMessage(string methodName)
-		{
-			foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToList()) Engine.Call(mb, methodName);
-		}
+		public void SendMessage(string methodName) => Engine.Send(this, methodName);
 
 		/// <summary>Active objects of the scene only.</summary>
 		public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);

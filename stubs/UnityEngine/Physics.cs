@@ -84,13 +84,14 @@ namespace UnityEngine
 				body.force = Vector3.zero;
 			}
 			List<Collider> all = Colliders();
+			Dictionary<Collider, Rigidbody> bodyOf = all.ToDictionary(c => c, c => c.attachedRigidbody);
 			var messages = new List<(Collider, string, object)>();
 			var nowContacts = new HashSet<(Collider, Collider)>();
 			foreach (Collider a in all.Where(c => !c.isTrigger))
 			{
-				Rigidbody body = a.attachedRigidbody;
+				Rigidbody body = bodyOf[a];
 				if (body == null || body.isKinematic) continue;
-				foreach (Collider b in all.Where(c => !c.isTrigger && c.attachedRigidbody != body))
+				foreach (Collider b in all.Where(c => !c.isTrigger && bodyOf[c] != body))
 				{
 					if (!PushOut(a, b, body)) continue;
 					nowContacts.Add((a, b));
@@ -106,7 +107,7 @@ namespace UnityEngine
 				{
 					Collider a = all[i], b = all[j];
 					if (a.id > b.id) (a, b) = (b, a);
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					Rigidbody ra = bodyOf[a], rb = bodyOf[b];
 					if ((!a.isTrigger && !b.isTrigger) || (ra == null && rb == null) || (ra != null && ra == rb) || !Overlap(a, b)) continue;
 					nowTouching.Add((a, b));
 					string name = touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
