@@ -8,6 +8,7 @@ public class BuoyancyObject : MonoBehaviour {
 	
 	float mass;
 	float OriginalDrag;
+	float OriginalAngularDrag;
 	
 	Transform myTransform;
 		
@@ -37,12 +38,14 @@ public class BuoyancyObject : MonoBehaviour {
 		mass = rigidbody.mass;
 		
 		OriginalDrag = rigidbody.drag;
+		OriginalAngularDrag = rigidbody.angularDrag;
 		rigidbody.velocity = Vector3.up;
 		
 		myTransform = transform;
 		
-		// Physics starts off. Only OnBecameVisible turns it back on, and only while
-		// DeactiveUponInvisibiltiy is set.
+		// While DeactiveUponInvisibiltiy is set, physics starts off and OnBecameVisible turns it
+		// back on; otherwise it stays on.
+		if(DeactiveUponInvisibiltiy)
 		SetPhysics(false);
 	}
 	
@@ -75,7 +78,7 @@ public class BuoyancyObject : MonoBehaviour {
 			if(rigidbody.drag == 0.0f) rigidbody.drag = 0.1f;
 			
 			// Multiplies on every entry, so overlapping fluids stack. Leaving any one of them
-			// restores the original drag.
+			// restores the original drags.
 			rigidbody.drag *= bFluid.DragMultiplier;
 			rigidbody.angularDrag *= bFluid.AngularDragMultiplier;
 			
@@ -96,8 +99,7 @@ public class BuoyancyObject : MonoBehaviour {
 		isFluid = false;
 	
 		rigidbody.drag = OriginalDrag;
-		// Angular drag is reset to 0.05, not to the value it had before entry.
-		rigidbody.angularDrag = 0.05f;
+		rigidbody.angularDrag = OriginalAngularDrag;
 	}
 	
 	void Uplift()

@@ -13,8 +13,8 @@ public class MenuPage : MonoBehaviour {
 	public GUITexture Lboard,Achievments,playBtn,Store;
 	public GUITexture Mg;
 	/// <summary>
-	/// Static, so the open or closed state of the popup survives when the menu scene reloads, even
-	/// though the popup's tweens start over.
+	/// True while the popup is hidden; Start sets it again, as the popup starts hidden each time the
+	/// menu loads.
 	/// </summary>
 	private static bool showSettings = true;
 	public GUITexture Gplus;
@@ -22,6 +22,7 @@ public class MenuPage : MonoBehaviour {
 	public static int showedtimes;
 	void Start () {
 		showedtimes++;
+		showSettings = true;
 		Settings.pixelInset = new Rect(0,0,Screen.width/8,Screen.width/8);
 		SettingsPop.pixelInset = new Rect(0,0,Screen.width/1.2f,Screen.width/2.45f);
 		Lboard.pixelInset = new Rect(0,0,Screen.width/10,Screen.width/10);

@@ -39,8 +39,9 @@ public class PlanetaryGravity : MonoBehaviour
 		
 		foreach(Collider colliders in hitColliders)
 		{
-			// A body with several colliders in range gets the force once per collider.
-			if(colliders.rigidbody)
+			// A body with several colliders in range gets the force once per collider; this
+			// planet's own body gets none.
+			if(colliders.rigidbody && colliders.rigidbody != rigidbody)
 			{
 				Rigidbody rigidbody = colliders.rigidbody;
 				Transform transform = colliders.transform;

@@ -322,8 +322,8 @@ public class PlyerMStright : MonoBehaviour
 		
 			if(!isGround)
 			{
-				// Below y -4 without ground counts as a fall; this repeats every frame while true.
-				if(transform.position.y < -4)
+				// Below y -4 without ground counts as a fall, once until the runner is back.
+				if(transform.position.y < -4 && !feltDown)
 				{
 					StartCoroutine(FallDown());
 					feltDown = true;
@@ -682,10 +682,14 @@ public class PlyerMStright : MonoBehaviour
 	/// </summary>
 	IEnumerator magnetDelay()
 	{
+		int pickup = ++magnetPickups;
 		yield return new WaitForSeconds(15);
+		// A later magnet runs its own 15 seconds.
+		if(pickup != magnetPickups) yield break;
 		magnetEnabled = false;
 		SmoothFollowCs.mee.magnetIcon.transform.position = Vector3.zero;
 	}
+	int magnetPickups;
 	private Vector3 playerRestore;
 	private Vector3 playerRestore2;
 	private int restoreIndex;

@@ -109,12 +109,12 @@ public class SmoothFollowCs : MonoBehaviour
 					tempBool = false;
 					if(!PlyerMStright.caveEnter){
 						// On ground the camera eases toward a lower offset; inside a cave it drops
-						// further and cave mode clears after 3.4 seconds.
+						// further and cave mode clears 3.4 seconds after the first such frame.
 						requiredPos = Vector3.Lerp(transform.position,new Vector3(transform.position.x + 4,transform.position.y - 2.5f,wantedPos.z+2 ),Time.deltaTime*damping*4);
 					}
 					 else{
 						requiredPos = Vector3.Lerp(transform.position,new Vector3(transform.position.x,transform.position.y - 5,wantedPos.z + 2),Time.deltaTime*damping*4);
-						Invoke("backcam",3.4f);
+						if(!IsInvoking("backcam")) Invoke("backcam",3.4f);
 						}
 				}
 				else{

@@ -42,6 +42,7 @@ public class characterSelTween : MonoBehaviour
 	float increase = 1;
 	int totallevels=5;
 	int clickCount=0;
+	int lastIndex=0;
 	
 	public static string charSelected = string.Empty;
 		void 	 Start ()
@@ -346,8 +347,8 @@ public class characterSelTween : MonoBehaviour
 		
 						print(index + " : index");
 		
-		// The neighbours shrink back to scale 1 and hide their price and title, while the selected
-		// slot is drawn at twice its size. With index up to 6 and index+1 used below 6, each of
+		// The neighbours and the slot selected before shrink back to scale 1 and hide their price
+		// and title, while the selected slot is drawn at twice its size. With index up to 6 and index+1 used below 6, each of
 		// the three arrays needs at least 7 entries.
 		if(index>0){
 			MainChars[index-1].transform.localScale= new Vector3(1f, 1f, 1f);
@@ -360,6 +361,10 @@ public class characterSelTween : MonoBehaviour
 			priceArray[index+1].SetActive(false);
 			titleArray[index+1].SetActive(false);
 		}
+		MainChars[lastIndex].transform.localScale= new Vector3(1f, 1f, 1f);
+			priceArray[lastIndex].SetActive(false);
+			titleArray[lastIndex].SetActive(false);
+		lastIndex = index;
 			
 		MainChars[index].transform.localScale = new Vector3(2f, 2f, 2f);
 			priceArray[index].SetActive(true);

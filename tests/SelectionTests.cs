@@ -13,6 +13,7 @@ public class SelectionTests : Play
 		Assert.Equal(2, characterSelTween.index);
 		Assert.Equal(2f, Find("Ch3").transform.localScale.x);
 		Assert.True(Find("price3").activeSelf && Find("title3").activeSelf);
+		Assert.False(Find("price1").activeSelf || Find("title1").activeSelf);
 		Assert.Equal("25000", Get<GUIText>("price3").text);
 		Assert.Equal("BuyButton", ButtonTexture);
 		Host.Swipe(900, 250, 500, 250);

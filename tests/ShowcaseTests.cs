@@ -88,6 +88,18 @@ public class ShowcaseTests : Play
 	}
 
 	[Fact]
+	public void A_crate_that_keeps_physics_when_unseen_has_it_from_the_start()
+	{
+		Host.Load("Showcase");
+		Find("Main Camera").transform.rotation = Quaternion.Euler(0, 180, 0);
+		GameObject copy = (GameObject)Object.Instantiate(Find("Crate"));
+		copy.GetComponent<BuoyancyObject>().DeactiveUponInvisibiltiy = false;
+		Engine.Step();
+		Assert.False(copy.rigidbody.isKinematic);
+		Assert.True(copy.collider.enabled);
+	}
+
+	[Fact]
 	public void Planet_pulls_with_G_m_M_over_d_and_the_repeller_pushes_away()
 	{
 		Host.Load("Showcase");
@@ -106,6 +118,19 @@ public class ShowcaseTests : Play
 		Engine.Step();
 		Assert.Equal(Vector3.zero, offMask.velocity);
 		Assert.Equal(Vector3.zero, outOfRange.velocity);
+	}
+
+	[Fact]
+	public void A_planet_with_its_own_body_on_the_mask_does_not_pull_itself()
+	{
+		Host.Load("Showcase");
+		GameObject planet = Find("Planet");
+		planet.layer = 8;
+		planet.AddComponent<BoxCollider>();
+		planet.AddComponent<Rigidbody>().useGravity = false;
+		Engine.Step();
+		Assert.Equal(Vector3.zero, planet.rigidbody.velocity);
+		Assert.True(Get<Rigidbody>("Moon").velocity.x < 0);
 	}
 
 	[Fact]

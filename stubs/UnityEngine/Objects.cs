@@ -142,6 +142,8 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) =>
 			Engine.pending.Add(new Engine.Pending { owner = this, invoke = methodName, due = Engine.now + time, frame = Engine.frame });
 
+		public bool IsInvoking(string methodName) => Engine.pending.Any(p => p.owner == this && p.invoke == methodName);
+
 		public static void print(object message) => Debug.Log(message);
 
 		internal override void OnClone() => awoken = started = false;
