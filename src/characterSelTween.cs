@@ -348,8 +348,8 @@ public class characterSelTween : MonoBehaviour
 						print(index + " : index");
 		
 		// The neighbours and the slot selected before shrink back to scale 1 and hide their price
-		// and title, while the selected slot is drawn at twice its size. With index up to 6 and index+1 used below 6, each of
-		// the three arrays needs at least 7 entries.
+		// and title, while the selected slot is drawn at twice its size. With index up to 6 and
+		// index+1 used below 6, each of the three arrays needs at least 7 entries.
 		if(index>0){
 			MainChars[index-1].transform.localScale= new Vector3(1f, 1f, 1f);
 			priceArray[index-1].SetActive(false);

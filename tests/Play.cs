@@ -31,7 +31,6 @@ public abstract class Play : IDisposable
 		PlyerMStright.magnetEnabled = false;
 		characterSelTween.charSelected = "";
 		typeof(SmoothFollowCs).GetField("firstPoint", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-		typeof(MenuPage).GetField("showSettings", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
 	}
 
 	public void Dispose() => Assert.Empty(Engine.Errors);
