@@ -68,7 +68,7 @@ public class BuoyancyObject : MonoBehaviour {
 			
 			// A Fluid-tagged collider without BuoyancyFluid throws on the next line, before drag
 			// changes, and the catch leaves isFluid false.
-			bFluid = (BuoyancyFluid)col.GetComponent(typeof(BuoyancyFluid));
+			bFluid = col.GetComponent<BuoyancyFluid>();
 
 			DensityOfFluid = bFluid.DensityOfFluid;
 			

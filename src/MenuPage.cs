@@ -87,13 +87,13 @@ public class MenuPage : MonoBehaviour {
 			Application.LoadLevel("LoadingScene");
 		}
 		if (FBShare.GetScreenRect().Contains(position)) {
-			((BribeviaReadXML)BribeviaAdsManager.Instance).FBShare ();
+			BribeviaAdsManager.Instance.FBShare ();
 		}
 		if (Lboard.GetScreenRect().Contains(position)) {
-			((BribeviaReadXML)BribeviaAdsManager.Instance).ShowLeaderBoard(AdIDs.LeaderBoardID);
+			BribeviaAdsManager.Instance.ShowLeaderBoard(AdIDs.LeaderBoardID);
 		}
 		if (Achievments.GetScreenRect().Contains(position)) {
-			((BribeviaReadXML)BribeviaAdsManager.Instance).ShowAchievements();
+			BribeviaAdsManager.Instance.ShowAchievements();
 		}
 	}
 
@@ -133,7 +133,7 @@ public class MenuPage : MonoBehaviour {
 		{
 			// Clicks are ignored while the ad web view is showing, so it doesn't trigger menu
 			// buttons underneath it.
-			if (((BribeviaMoreGames)BribeviaAdsManager.Instance).IsShowingWebview)
+			if (BribeviaAdsManager.Instance.IsShowingWebview)
 				return;
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			// The 3D PlayButton object loads the Game scene directly. The GUI button check that
