@@ -62,9 +62,7 @@ public class BuoyancyObject : MonoBehaviour {
 	{
 		try
 		{
-			string getTag = col.tag;
-			
-			if(getTag != "Fluid") return;
+			if(col.tag != "Fluid") return;
 			
 			// A Fluid-tagged collider without BuoyancyFluid throws on the next line, before drag
 			// changes, and the catch leaves isFluid false.
@@ -92,9 +90,7 @@ public class BuoyancyObject : MonoBehaviour {
 	
 	void OnTriggerExit(Collider col)
 	{
-		string getTag = col.tag;
-		
-		if(getTag != "Fluid") return;
+		if(col.tag != "Fluid") return;
 		
 		isFluid = false;
 	

@@ -14,8 +14,8 @@ public class GUIUtils : MonoBehaviour {
 		GUITexture button =GameObject.Find(buttonName).guiTexture;
 		
 		 
-		float buttonwidth = button.gameObject.guiTexture.pixelInset.width;
-		float buttonheight= button.gameObject.guiTexture.pixelInset.height;
+		float buttonwidth = button.pixelInset.width;
+		float buttonheight= button.pixelInset.height;
 	
 		// Order matters: each step reads the statics set by the one before.
 		xfun(buttonwidth, buttonheight);

@@ -136,7 +136,7 @@ public class LoopTrackCs : MonoBehaviour {
             Player.position = playerPos2.position;
         }
         once = true;
-        ResetObstacles(ObstacleSet[0].gameObject);
+        ResetObstacles(ObstacleSet[0]);
         RandomTrackChangeCount = UnityEngine.Random.Range(3, 5);
         randomTheme = 0;
         track1.themes[randomTheme].transform.position = TrackGroup2[tnum0].transform.position;
@@ -196,7 +196,7 @@ public class LoopTrackCs : MonoBehaviour {
 
         // The player's z minus 450 is what gets compared against segment positions, so a segment
         // is recycled 450 units later than the raw threshold below suggests.
-        PlayerXpos = Player.transform.position.z - 450;
+        PlayerXpos = Player.position.z - 450;
 
         if (!bool1)
         {
@@ -247,7 +247,7 @@ public class LoopTrackCs : MonoBehaviour {
                 bool1 = false;
                 // once is still true from the first branch, so ResetObstacles actually runs; it
                 // clears once itself afterwards.
-                ResetObstacles(ObstacleSet[0].gameObject);
+                ResetObstacles(ObstacleSet[0]);
                 once = true;
                 PlyerMStright.playerStraight.PlayerVelocity += 1.5f;
                 PlyerMStright.playerStraight.anim.speed = PlyerMStright.playerStraight.anim.speed + 0.015f;
@@ -296,8 +296,8 @@ public class LoopTrackCs : MonoBehaviour {
             // Half the z distance from the player to each segment's booster spot. A spot has to be
             // more than 150 of these half units ahead (300 world units) to be used, so nothing
             // appears right in front of the runner.
-            float TempDist1 = (track2.boosterPlaces[randomTheme].position.z - Player.transform.position.z)/2;
-            float TempDist2 = (track1.boosterPlaces[randomTheme].position.z - Player.transform.position.z)/2;
+            float TempDist1 = (track2.boosterPlaces[randomTheme].position.z - Player.position.z)/2;
+            float TempDist2 = (track1.boosterPlaces[randomTheme].position.z - Player.position.z)/2;
             
             float[] distances = { TempDist1, TempDist2 };
             Vector3[] magnetPositions = { track2.boosterPlaces[randomTheme].position, track1.boosterPlaces[randomTheme].position };
@@ -694,8 +694,8 @@ public class LoopTrackCs : MonoBehaviour {
                 // with every index in range, RandNoRepeat never returns.
                 int x= RandNoRepeat(0, obsGroup.transform.GetChildCount());
                 // The z offset computed here is never applied; only the lane changes.
-                float move = UnityEngine.Random.Range(obsGroup.transform.GetChild(i).transform.position.z + 100f, obsGroup.transform.GetChild(i).transform.position.z + 200f);
-                obsGroup.transform.GetChild(i).transform.position = new Vector3(coinPos[RandomPlace], obsGroup.transform.GetChild(i).transform.position.y, obsGroup.transform.GetChild(i).transform.position.z);
+                float move = UnityEngine.Random.Range(obsGroup.transform.GetChild(i).position.z + 100f, obsGroup.transform.GetChild(i).position.z + 200f);
+                obsGroup.transform.GetChild(i).position = new Vector3(coinPos[RandomPlace], obsGroup.transform.GetChild(i).position.y, obsGroup.transform.GetChild(i).position.z);
             }
         }
         once = false;

@@ -34,8 +34,8 @@ public class MenuPage : MonoBehaviour {
 		MgBtn.pixelInset = new Rect(0,0,Screen.width/8,Screen.width/8);
 		
 		
-		iTween.MoveTo(Player.gameObject, iTween.Hash("z", 0, "time",5, "delay", 0));
-		iTween.FadeTo(title.gameObject, iTween.Hash("alpha", 1, "time", .5, "delay", 0, "easetype", "easeincubic"));
+		iTween.MoveTo(Player, iTween.Hash("z", 0, "time",5, "delay", 0));
+		iTween.FadeTo(title, iTween.Hash("alpha", 1, "time", .5, "delay", 0, "easetype", "easeincubic"));
 		iTween.FadeTo(playBtn.gameObject, iTween.Hash("alpha", 1, "time", 1, "delay", 2, "easetype", "easeincubic",
 		                                                                          "onComplete", "ShakeComplete",
 		                                                                          "onCompleteTarget", gameObject));
@@ -43,9 +43,9 @@ public class MenuPage : MonoBehaviour {
 		// set up; keep the three values together.
 		iTween.ScaleTo(playBtn.gameObject, iTween.Hash("x", .13, "y", .07, "z", 54.6, "time", 1, "delay", 2.5, "easetype", "easeOutElastic"));
 		iTween.FadeTo(Store.gameObject, iTween.Hash("alpha", 1, "time", .7, "delay", 3, "easetype", "easeincubic"));
-		iTween.MoveTo(title.gameObject, iTween.Hash("x",-10.4, "y", 17.25, "time",1, "delay", 2,"easetype", "easeOutElastic"));
-        iTween.ScaleTo(title.gameObject, iTween.Hash("x",29, "y", 29, "z", 29, "time",2, "delay", 2,"easetype", "easeOutElastic"));
-		iTween.FadeTo(title.gameObject, iTween.Hash("alpha", 1, "time", .5, "delay", 0, "easetype", "easeincubic"));
+		iTween.MoveTo(title, iTween.Hash("x",-10.4, "y", 17.25, "time",1, "delay", 2,"easetype", "easeOutElastic"));
+        iTween.ScaleTo(title, iTween.Hash("x",29, "y", 29, "z", 29, "time",2, "delay", 2,"easetype", "easeOutElastic"));
+		iTween.FadeTo(title, iTween.Hash("alpha", 1, "time", .5, "delay", 0, "easetype", "easeincubic"));
 		iTween.FadeTo(Settings.gameObject, iTween.Hash("alpha", 1, "time", .5, "delay", 2, "easetype", "easeincubic"));
 		iTween.FadeTo(Mg.gameObject, iTween.Hash("alpha", 1, "time", .5, "delay", 2, "easetype", "easeincubic"));
 		iTween.FadeTo(FBShare.gameObject, iTween.Hash("alpha", 1, "time", .5, "delay", 3, "easetype", "easeincubic"));

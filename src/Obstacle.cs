@@ -23,7 +23,7 @@ public class Obstacle : MonoBehaviour
 	void  Update (){
 		if(player)
 		{
-		PlayerXpos  = player.transform.position.z - 100;
+		PlayerXpos  = player.position.z - 100;
 		if(PlayerXpos > transform.position.z)
 		{
 			RandomX = Random.Range(0,3);

@@ -499,8 +499,7 @@ public class PlyerMStright : MonoBehaviour
 		StopNPlay.gameObject.SetActive(false);
 		Continuepopup.SetActive(true);
 		blackpatch.SetActive(true);
-		iTween.MoveTo(Continuepopup.gameObject,iTween.Hash("x",2051.25f,"y",571.55f,"z",-4299.0,"time",0.3,"delay",0,"easetype",  "easeOutExpo","onComplete","TimerStart","onCompleteTarget",gameObject)); 
-		int totalcoins=  PlayerPrefs.GetInt(GameEnums.Coins);
+		iTween.MoveTo(Continuepopup,iTween.Hash("x",2051.25f,"y",571.55f,"z",-4299.0,"time",0.3,"delay",0,"easetype",  "easeOutExpo","onComplete","TimerStart","onCompleteTarget",gameObject)); 
 			// Price climbs per use: 10-49, 50-99, 100-499, 500-999, 1000-1999, then 2000-7999 for
 			// every later continue (upper bounds exclusive).
 			if(savemeCount == 0)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using guiButton=UnityEngine.GUILayout;
 
 /// <summary>
 /// Plain data holder. Nothing in the class sets or checks these values.

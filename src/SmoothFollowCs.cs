@@ -62,11 +62,11 @@ public class SmoothFollowCs : MonoBehaviour
 		firstPoint++;
 		if(firstPoint == 1)
 		{
-		startPoint = LoopTrackCs.looptrackCs.playerStartPos.transform.position.z;
+		startPoint = LoopTrackCs.looptrackCs.playerStartPos.position.z;
 		}
 		else
 		{
-			startPoint  = LoopTrackCs.looptrackCs.playerPos2.transform.position.z;
+			startPoint  = LoopTrackCs.looptrackCs.playerPos2.position.z;
 		}
 		transform.position =  new Vector3(transform.position.x,transform.position.y,startPoint);
 		wantedRot = midRot;

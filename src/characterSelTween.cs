@@ -54,7 +54,7 @@ public class characterSelTween : MonoBehaviour
 		buyTexture =  Resources.Load ("BuyButton") as Texture2D;
 		
 		
-		playOrBuy = GameObject.Find("playOrBuys").gameObject;
+		playOrBuy = GameObject.Find("playOrBuys");
 		
 		playOrBuy.transform.renderer.material.mainTexture = buyTexture;
 		

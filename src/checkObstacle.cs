@@ -8,7 +8,7 @@ public class checkObstacle : MonoBehaviour
 	{
 		for(int i=0;i<allObstacles.Length;i++)
 		{
-			allObstacles[i].gameObject.SetActive(false);
+			allObstacles[i].SetActive(false);
 		}
 		
 		// Picks index 0, 1 or 2 (the upper bound is excluded), so at least three obstacles must be

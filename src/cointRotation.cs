@@ -63,7 +63,7 @@ public class cointRotation : MonoBehaviour {
 		// Start.
 		yield return new WaitForSeconds(2);
 		if(str=="start"){
-			player = SmoothFollowCs.mee.target.transform;
+			player = SmoothFollowCs.mee.target;
 		}
 		
 		if(str=="resetPos"){

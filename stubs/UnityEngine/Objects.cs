@@ -211,7 +211,6 @@ namespace UnityEngine
 	}
 
 	public class AsyncOperation { }
-	public class GUILayout { }
 
 	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 	public sealed class HideInInspector : Attribute { }
