@@ -226,7 +226,7 @@ public class LoopTrackCs : MonoBehaviour {
                 if (PlayerXpos > 4000 && MaxRandomRange < totalTracks)
                 {
                    
-                    MaxRandomRange = 4;
+                    MaxRandomRange = totalTracks;
                 }
                 // Reuses the theme index chosen for the previous segment, so this segment gets the
                 // same theme from track2's set.
@@ -402,10 +402,6 @@ public class LoopTrackCs : MonoBehaviour {
                 {
                     gm[2].SetActive(false);
                 }
-                if (gm[2].activeInHierarchy)
-                {
-                    gm[2].SetActive(false);
-                }
                 if (gm[3].activeInHierarchy)
                 {
                     gm[3].SetActive(false);
@@ -435,10 +431,6 @@ public class LoopTrackCs : MonoBehaviour {
                 if (!gm[1].activeInHierarchy)
                 {
                     gm[1].SetActive(true);
-                }
-                if (gm[2].activeInHierarchy)
-                {
-                    gm[2].SetActive(false);
                 }
                 if (gm[2].activeInHierarchy)
                 {
