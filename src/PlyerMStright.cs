@@ -28,10 +28,10 @@ public class PlyerMStright : MonoBehaviour
 	public AudioClip loopcoinClip;
 	public AudioClip magnetClip;
 	private GameObject Rope;
-	private GameObject ropename;
+	private GameObject grabbedRope;
 	private GameObject testCoin;
-	private Quaternion plarepos;
-	private Vector3 plrrotation;
+	private Quaternion startRotation;
+	private Vector3 startPosition;
 	
 	public static bool NearRope;
 	
@@ -70,10 +70,10 @@ public class PlyerMStright : MonoBehaviour
 	public bool feltDown;
 	public ParticleEmitter waterPartcls;
 	
-	float XX;
-	float YY;
-	float tempx, tempy;
-	int kktotalcoins;
+	float dragX;
+	float dragY;
+	float absDragX, absDragY;
+	int savedCoins;
 	bool canPlayerMove;
 	public bool StratTimer;
 	Vector3 fallPos;
@@ -109,8 +109,8 @@ public class PlyerMStright : MonoBehaviour
 		
 		
 		 flip = false;
-		plarepos = transform.rotation;
-		plrrotation = transform.position;
+		startRotation = transform.rotation;
+		startPosition = transform.position;
 		
 		StopRun=false;
 		
@@ -146,15 +146,15 @@ public class PlyerMStright : MonoBehaviour
 	{
 		if(Keepgoing.GetScreenRect().Contains(position) &&  deductedcoin < PlayerPrefs.GetInt(GameEnums.Coins))
 	    {
-				 kktotalcoins=PlayerPrefs.GetInt(GameEnums.Coins);
+				 savedCoins=PlayerPrefs.GetInt(GameEnums.Coins);
 				StopRun=false;
 			
-				kktotalcoins=kktotalcoins-deductedcoin;
+				savedCoins=savedCoins-deductedcoin;
 				
 				Gui_PlayArea.gui.Coins=(Gui_PlayArea.gui.Coins - deductedcoin);
 				// The reduced total is written to prefs so the spent coins persist across
 				// sessions.
-				PlayerPrefs.SetInt(GameEnums.Coins,kktotalcoins);
+				PlayerPrefs.SetInt(GameEnums.Coins,savedCoins);
 				
 				
 				anim.SetBool("Dead",false);
@@ -183,7 +183,7 @@ public class PlyerMStright : MonoBehaviour
 	/// <summary>
 	/// Toggles pause and resume; pausing only takes effect on the ground with a non-kinematic body.
 	/// </summary>
-	void MovementControl2(Vector2 pos)
+	void PauseControl(Vector2 pos)
 	{
 		
 		if(StopNPlay.GetScreenRect().Contains(pos) && !feltDown && !Gui_PlayArea.gamePause)
@@ -221,7 +221,7 @@ public class PlyerMStright : MonoBehaviour
 		if(Input.GetMouseButtonDown (0))
 		{
 			if(!Gui_PlayArea.gamePause){
-			MovementControl2(Input.mousePosition);
+			PauseControl(Input.mousePosition);
 			}
 		}
 		}
@@ -238,34 +238,34 @@ public class PlyerMStright : MonoBehaviour
 			// Compares absolute drag on each axis; the larger one decides the swipe direction.
 			if(Input.GetMouseButton(0)) 
 			{
-				XX = Input.mousePosition.x - currentPos.x;
-				YY = Input.mousePosition.y - currentPos.y;
+				dragX = Input.mousePosition.x - currentPos.x;
+				dragY = Input.mousePosition.y - currentPos.y;
 				
-				if(XX < 0) 
+				if(dragX < 0) 
 				{
-					tempx = -1 * XX;
+					absDragX = -1 * dragX;
 				}
 				
 				else
 				{
-					tempx = XX;
+					absDragX = dragX;
 				}
 				
-				if(YY < 0) 
+				if(dragY < 0) 
 				{
-					tempy = -1 * YY;
+					absDragY = -1 * dragY;
 				}
 				else
 				{
-					tempy = YY;
+					absDragY = dragY;
 				}
 				if(canPlayerMove) {
 				
-					if(tempx > tempy) {
-						if(tempx > minimumDrag) { 
+					if(absDragX > absDragY) {
+						if(absDragX > minimumDrag) { 
 							
 							// A left swipe moves one lane left, a right swipe one lane right.
-							if(XX < 0) {
+							if(dragX < 0) {
 							LeftTurn();
 							canPlayerMove = false;
 							}				
@@ -282,9 +282,9 @@ public class PlyerMStright : MonoBehaviour
 					
 					   	// Down swipe slides, up swipe jumps; canPlayerMove blocks repeats until
 					   	// the finger lifts.
-					   	if(tempy > minimumDrag) 
+					   	if(absDragY > minimumDrag) 
 					   	{ 
-						   	if(YY < 0){
+						   	if(dragY < 0){
 						    	Roll();
 						   	canPlayerMove = false;
 						    }	
@@ -597,11 +597,11 @@ public class PlyerMStright : MonoBehaviour
 		yield return new WaitForSeconds(0.2f);
 		playlooptrack = false;
 	} 
-	void  OnTriggerEnter ( Collider cold)
+	void  OnTriggerEnter ( Collider other)
 	{ 
-		if(cold.tag =="Coin")
+		if(other.tag =="Coin")
 		{
-			cold.gameObject.SetActive(false);
+			other.gameObject.SetActive(false);
 			if(!playlooptrack){
 				audio.PlayOneShot(coinClip);
 			}
@@ -610,58 +610,58 @@ public class PlyerMStright : MonoBehaviour
 			// The running total is saved on every coin so a quit keeps the count.
 			PlayerPrefs.SetInt(GameEnums.Coins,  Gui_PlayArea.gui.Coins);
 		}
-		if(cold.tag =="cave")
+		if(other.tag =="cave")
 		{
 			caveEnter = true;
 		}
     
-		if(cold.tag =="Bounce")
+		if(other.tag =="Bounce")
 		{
 			flip =true;
 			BounceJump();
 		}
 		// Grabbing a rope needs the runner airborne; it becomes kinematic and parented to the rope
 		// at ropepoint.
-		if(cold.name == "Rope" && !isGround)
+		if(other.name == "Rope" && !isGround)
 		{
 			StopRuning();
-			ropename = cold.gameObject;
-			cold.GetComponent<BoxCollider>().isTrigger = false;
+			grabbedRope = other.gameObject;
+			other.GetComponent<BoxCollider>().isTrigger = false;
 			rigidbody.isKinematic = true;
 			transform.position = GameObject.Find("ropepoint").transform.position;
-			transform.parent = cold.transform;
+			transform.parent = other.transform;
 			transform.localEulerAngles = new Vector3(90,0,0);
 		}
-		if(cold.tag == "Obstacle" && !boosterEnabled)
+		if(other.tag == "Obstacle" && !boosterEnabled)
 		{			
 			feltDown = true;
 			audio.PlayOneShot(HurtSound);
 			Fall();
 		}
 		
-		if(cold.tag == "Magnet")
+		if(other.tag == "Magnet")
 		{
 			audio.PlayOneShot(magnetClip);
 			magnetEnabled = true;
 			StartCoroutine(magnetDelay());
 		}
 	
-		if(cold.gameObject.name == "camNormalTrigger")
+		if(other.gameObject.name == "camNormalTrigger")
 		{	
 			StartCoroutine(getCameraDown());	
 				
 		}
-		if(cold.tag == "Key")
+		if(other.tag == "Key")
 		{
 			PlayerPrefs.SetInt(GameEnums.Keys, PlayerPrefs.GetInt(GameEnums.Keys) + 1);
 		}
-		if(cold.tag == "Ramp")
+		if(other.tag == "Ramp")
 		{
 			SmoothFollowCs.mee.runOnGround = false;
 				playerY = myplayer.transform.position.y;
 		}
 		// Slide obstacles kill only when the Roll flag is not set.
-		if(cold.tag =="SlideObstacle")
+		if(other.tag =="SlideObstacle")
 		{
 			if(!anim.GetBool("Roll"))
 			{
@@ -669,7 +669,7 @@ public class PlyerMStright : MonoBehaviour
 			}
 		}
 		// Records the restore point used by a paid continue.
-		if(cold.tag == "startPoint")
+		if(other.tag == "startPoint")
 		{
 		playerRestore = transform.position;
 			playerRestore2 = myplayer.transform.position;
@@ -692,24 +692,24 @@ public class PlyerMStright : MonoBehaviour
 	private Vector3 playerRestore;
 	private Vector3 playerRestore2;
 	private int restoreIndex;
-	void  OnCollisionEnter (Collision cols) 
+	void  OnCollisionEnter (Collision collision) 
 	{
-		if(cols.gameObject.tag == "Ground")
+		if(collision.gameObject.tag == "Ground")
 		{
 			Time.timeScale = 1;
 		}
-			if(cols.gameObject.name == "waterroad" || cols.gameObject.name == "waterroad_small" || cols.gameObject.name == "waterroad_wood" || cols.gameObject.name == "waterroad4")
+			if(collision.gameObject.name == "waterroad" || collision.gameObject.name == "waterroad_small" || collision.gameObject.name == "waterroad_wood" || collision.gameObject.name == "waterroad4")
 		{
 			SmoothFollowCs.mee.runOnGround = true;
 			SmoothFollowCs.mee.runOnballs = false;
 		}
-		if(cols.gameObject.name == "ramp")
+		if(collision.gameObject.name == "ramp")
 		{
 			SmoothFollowCs.mee.runOnGround = false;
 			SmoothFollowCs.mee.runOnballs = false;
 			playerY = myplayer.transform.position.y;
 		}
-		if(cols.gameObject.name == "ramp2")
+		if(collision.gameObject.name == "ramp2")
 		{
 			SmoothFollowCs.mee.runOnGround = false;
 			SmoothFollowCs.mee.runOnballs = true;
