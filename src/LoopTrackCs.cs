@@ -15,8 +15,8 @@ public class LoopTrackCs : MonoBehaviour {
 	public GameObject dresspowerup;
 	
 	float limitToCreatTrack = 400;
-	float tempLength = 1040;
-	bool check1 = true;
+	float trackLength = 1040;
+	bool powerUpReady = true;
 	float boosterplacedpos;
 	public Transform playerPos2, playerStartPos;
 	
@@ -33,8 +33,8 @@ public class LoopTrackCs : MonoBehaviour {
     public GUITexture help1, help2, help3;
     int h1Count = 0;
 
-    bool bool1 = false;
-    bool bool2 = false;
+    bool secondSegmentMoved = false;
+    bool firstSegmentDue = false;
     bool bool3 = false;
     
     public GameObject[] TrackGroup2 = new GameObject[2];
@@ -69,7 +69,7 @@ public class LoopTrackCs : MonoBehaviour {
     int totalTracks = 4;
     public float PlayerXpos;
     int randomTheme;
-    int R;
+    int lastTheme;
 
     GUIStyle myStyle = new GUIStyle();
     public GameObject booster_main;
@@ -86,7 +86,7 @@ public class LoopTrackCs : MonoBehaviour {
     }
     void Start()
     {
-        check1 = true;
+        powerUpReady = true;
         coinPos = new int[]{10,0,-10};
         help1.pixelInset = new Rect(0, 0, Screen.width / 4.2f, Screen.width / 3);
         help2.pixelInset = new Rect(0, 0, Screen.width / 3, Screen.width / 4.2f);
@@ -198,18 +198,19 @@ public class LoopTrackCs : MonoBehaviour {
         // is recycled 450 units later than the raw threshold below suggests.
         PlayerXpos = Player.position.z - 450;
 
-        if (!bool1)
+        if (!secondSegmentMoved)
         {
             // First half of the leapfrog: once the player is within 400 (limitToCreatTrack) of the
-            // front segment, the back one jumps 1040 (tempLength) ahead of it. With the front at z
+            // front segment, the back one jumps 1040 (trackLength) ahead of it. With the front at z
             // 2000, the back moves to 3040 when the player's z reaches 2050.
             if (PlayerXpos >= TrackGroup2[tnum0].transform.position.z - limitToCreatTrack)
             {
-                TrackGroup2[tnum1].transform.position = new Vector3(TrackGroup2[tnum0].transform.position.x, TrackGroup2[tnum0].transform.position.y, TrackGroup2[tnum0].transform.position.z + tempLength);
-                // bool1 and bool2 alternate so that each segment is moved exactly once per cycle;
-                // clearing bool1 too early would move the same segment again on every frame.
-                bool1 = true;
-                bool2 = true;
+                TrackGroup2[tnum1].transform.position = new Vector3(TrackGroup2[tnum0].transform.position.x, TrackGroup2[tnum0].transform.position.y, TrackGroup2[tnum0].transform.position.z + trackLength);
+                // secondSegmentMoved and firstSegmentDue alternate so that each segment is moved exactly
+                // once per cycle; clearing secondSegmentMoved too early would move the same segment again
+                // on every frame.
+                secondSegmentMoved = true;
+                firstSegmentDue = true;
                 once = true;
                 // Only this branch checks that the player controller exists; the second branch
                 // below dereferences it without a check.
@@ -236,15 +237,15 @@ public class LoopTrackCs : MonoBehaviour {
             }
         }
 
-        if (bool2)
+        if (firstSegmentDue)
         {
             // Second half of the leapfrog, the mirror of the block above; it reshuffles obstacles
             // and picks the next theme.
             if (PlayerXpos >= TrackGroup2[tnum1].transform.position.z - limitToCreatTrack)
             {
-                TrackGroup2[tnum0].transform.position = new Vector3(TrackGroup2[tnum1].transform.position.x, TrackGroup2[tnum1].transform.position.y, TrackGroup2[tnum1].transform.position.z + tempLength);
-                bool2 = false;
-                bool1 = false;
+                TrackGroup2[tnum0].transform.position = new Vector3(TrackGroup2[tnum1].transform.position.x, TrackGroup2[tnum1].transform.position.y, TrackGroup2[tnum1].transform.position.z + trackLength);
+                firstSegmentDue = false;
+                secondSegmentMoved = false;
                 // once is still true from the first branch, so ResetObstacles actually runs; it
                 // clears once itself afterwards.
                 ResetObstacles(ObstacleSet[0]);
@@ -255,9 +256,9 @@ public class LoopTrackCs : MonoBehaviour {
                 // Random.Range with ints excludes the maximum, so this yields 0..MaxRandomRange-1.
                 randomTheme = UnityEngine.Random.Range(MinRandomRange, MaxRandomRange);
                 print("randomTheme1.." + randomTheme);
-                // Repeating the last theme bumps it up by one; with R equal to 3 and
+                // Repeating the last theme bumps it up by one; with lastTheme equal to 3 and
                 // MaxRandomRange at 4 that gives 4, which the test below brings back in range.
-                if (randomTheme == R)
+                if (randomTheme == lastTheme)
                 {
                     randomTheme++;
                 }
@@ -266,7 +267,7 @@ public class LoopTrackCs : MonoBehaviour {
                     // An index past the last theme steps back by two rather than wrapping.
                     randomTheme=randomTheme-2;
                 }
-                R = randomTheme;
+                lastTheme = randomTheme;
                 track1.themes[randomTheme].transform.position = TrackGroup2[tnum0].transform.position;
                 TempIncNumb2 = 0;
             }
@@ -280,12 +281,12 @@ public class LoopTrackCs : MonoBehaviour {
 
     /// <summary>
     /// Places one of four power-ups plus a random special candy at the current theme's booster
-    /// spot, on one of the two segments. check1 acts as a cooldown that callbackmagnet clears after
-    /// 5 seconds.
+    /// spot, on one of the two segments. powerUpReady acts as a cooldown that callbackmagnet
+    /// clears after 5 seconds.
     /// </summary>
     void powerUpCheck()
     {
-        if (check1)
+        if (powerUpReady)
         {
             print("magnet :: "+randomTheme);
             
@@ -315,11 +316,11 @@ public class LoopTrackCs : MonoBehaviour {
             {
 		case 0:
 		print ("magnet");
-		// Testing check1 again inside the case is redundant, since the outer if already holds it,
-		// but it stops a second placement if the case bodies are ever merged.
-		if (distances[TrackPosition] > 150 && check1)
+		// Testing powerUpReady again inside the case is redundant, since the outer if already holds
+		// it, but it stops a second placement if the case bodies are ever merged.
+		if (distances[TrackPosition] > 150 && powerUpReady)
 		{
-		    check1 = false;
+		    powerUpReady = false;
 		    magnet.transform.position = magnetPositions[TrackPosition];
 
 		    SpecialCandies[randomSpecialCandy].transform.position = CandiesPositions[TrackPosition];
@@ -329,9 +330,9 @@ public class LoopTrackCs : MonoBehaviour {
                 break;
 		 case 1:
                 print("keys");
-                if (distances[TrackPosition] > 150 && check1)
+                if (distances[TrackPosition] > 150 && powerUpReady)
                 {
-                    check1 = false;
+                    powerUpReady = false;
                     Key.transform.position = magnetPositions[TrackPosition];
 
                     SpecialCandies[randomSpecialCandy].transform.position = CandiesPositions[TrackPosition];
@@ -341,9 +342,9 @@ public class LoopTrackCs : MonoBehaviour {
                 break;
 		case 2:
                 print(" ***MagicBox ");
-                if (distances[TrackPosition] > 150 && check1)
+                if (distances[TrackPosition] > 150 && powerUpReady)
                 {
-                    check1 = false;
+                    powerUpReady = false;
                     magicBox.transform.position = magnetPositions[TrackPosition];
 
                     SpecialCandies[randomSpecialCandy].transform.position = CandiesPositions[TrackPosition];
@@ -352,9 +353,9 @@ public class LoopTrackCs : MonoBehaviour {
                 break;
 			case 3:
                 print("***CoinsDouble ");
-                if (distances[TrackPosition] > 150 && check1)
+                if (distances[TrackPosition] > 150 && powerUpReady)
                 {
-                    check1 = false;
+                    powerUpReady = false;
                    CoinsDoubler.transform.position = magnetPositions[TrackPosition];
 
                     SpecialCandies[randomSpecialCandy].transform.position = CandiesPositions[TrackPosition];
@@ -374,12 +375,12 @@ public class LoopTrackCs : MonoBehaviour {
         // Same reset as callbackmagnet but after 100 seconds; every case above starts
         // callbackmagnet, not this one.
         yield return new WaitForSeconds(100);
-        check1 = true;
+        powerUpReady = true;
     }
     IEnumerator callbackmagnet()
     {
         yield return new WaitForSeconds(5);
-        check1 = true;
+        powerUpReady = true;
     }
     /// <summary>
     /// Turns on only gm[randomTheme] and turns off the others among indices 0..7, so gm needs 8
