@@ -97,9 +97,9 @@ public class MenuPage : MonoBehaviour {
 		}
 	}
 
-	void show(bool boo)
+	void show(bool visible)
 	{
-		if (boo) 
+		if (visible) 
 		{
 			iTween.MoveTo(audioBtn.gameObject, iTween.Hash("x",0.13f, "time",1, "delay", 0));
 			iTween.FadeTo(audioBtn.gameObject, iTween.Hash("alpha", 1, "time", 1, "delay", 0));

@@ -74,11 +74,11 @@ public class MovingObstacle : MonoBehaviour
             Gizmos.DrawSphere(waypoints[i].position, waypointRadius);
 
             Gizmos.color = Color.red;
-            var prevPosition = waypoints[i].position;
+            var currentPosition = waypoints[i].position;
             if (i > 0)
             {
                 var prev = waypoints[i - 1].position;
-                Gizmos.DrawLine(prev, prevPosition);
+                Gizmos.DrawLine(prev, currentPosition);
             }
         }
     }

@@ -37,13 +37,13 @@ public class Obstacle : MonoBehaviour
 	/// Nudges forward each physics step while overlapping another obstacle or wood, so recycled
 	/// pieces do not stack.
 	/// </summary>
-	void OnTriggerStay (Collider cols) 
+	void OnTriggerStay (Collider other) 
 	{
-		if (cols.tag == "Obstacle") 
+		if (other.tag == "Obstacle") 
 		{
 			transform.position = transform.position + new Vector3 (0, 0, 30);
 		}
-		if(cols.tag =="Wood")
+		if(other.tag =="Wood")
 		{
 			transform.position = transform.position + new Vector3 (0, 0, 40);
 		}

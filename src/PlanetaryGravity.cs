@@ -37,21 +37,21 @@ public class PlanetaryGravity : MonoBehaviour
 		// Only colliders within RangeOfGravity and on layerMask are affected.
 		Collider[] hitColliders = Physics.OverlapSphere(myTransform.position,RangeOfGravity,layerMask);
 		
-		foreach(Collider colliders in hitColliders)
+		foreach(Collider hitCollider in hitColliders)
 		{
 			// A body with several colliders in range gets the force once per collider; this
 			// planet's own body gets none.
-			if(colliders.rigidbody && colliders.rigidbody != rigidbody)
+			if(hitCollider.rigidbody && hitCollider.rigidbody != rigidbody)
 			{
-				Rigidbody rigidbody = colliders.rigidbody;
-				Transform transform = colliders.transform;
+				Rigidbody rigidbody = hitCollider.rigidbody;
+				Transform transform = hitCollider.transform;
 				
-				float r = (myTransform.position - transform.position).sqrMagnitude;
-				Vector3 directionAngle = myTransform.position - transform.position;
+				float sqrDistance = (myTransform.position - transform.position).sqrMagnitude;
+				Vector3 toPlanet = myTransform.position - transform.position;
 				
 				// d/|d|² gives magnitude G·m·M/|d|. With G = 1, M = 1, m = 2 and distance 4, the
 				// force is 0.5.
-				Vector3 gravitationalForce = G * rigidbody.mass * Mass * directionAngle/r;
+				Vector3 gravitationalForce = G * rigidbody.mass * Mass * toPlanet/sqrDistance;
 				
 				if(gravityType == GravityType.AntiGravity) gravitationalForce = -gravitationalForce;
 

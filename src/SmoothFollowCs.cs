@@ -32,8 +32,8 @@ public class SmoothFollowCs : MonoBehaviour
 	public static SmoothFollowCs mee = null;
 	
 	Vector3 requiredPos;
-	bool tempBool;
-	float tempTval;
+	bool airHeightLatched;
+	float airHeight;
 	public Transform rightRot;
 	public Transform leftRot;
 	public Transform midRot;
@@ -106,7 +106,7 @@ public class SmoothFollowCs : MonoBehaviour
 				
 				if(PlyerMStright.playerStraight.isGround)
 				{
-					tempBool = false;
+					airHeightLatched = false;
 					if(!PlyerMStright.caveEnter){
 						// On ground the camera eases toward a lower offset; inside a cave it drops
 						// further and cave mode clears 3.4 seconds after the first such frame.
@@ -118,14 +118,14 @@ public class SmoothFollowCs : MonoBehaviour
 						}
 				}
 				else{
-					if(!tempBool)
+					if(!airHeightLatched)
 						{
 							// The airborne height is latched once per jump so the camera does not
 							// follow every bounce.
-							tempTval = transform.position.y - 0.5f;
-							tempBool = true;
+							airHeight = transform.position.y - 0.5f;
+							airHeightLatched = true;
 						}
-					 requiredPos = Vector3.Lerp(transform.position,new Vector3(transform.position.x + 3.5f,tempTval,wantedPos.z+2 ),Time.deltaTime*damping*4);
+					 requiredPos = Vector3.Lerp(transform.position,new Vector3(transform.position.x + 3.5f,airHeight,wantedPos.z+2 ),Time.deltaTime*damping*4);
 				}
 				
 				

@@ -13,7 +13,7 @@ public class TryAgain : MonoBehaviour {
 	public Font _font;
 	GUIStyle textStyle = new GUIStyle();
 	public GUIStyle textStyle2 = new GUIStyle();
-	bool tempBool=false;
+	bool totalsShown=false;
 	int TotalCoins,TotalDistancePrev,TotalDistance,BestDistance;
 
 	void Start () {
@@ -58,11 +58,11 @@ public class TryAgain : MonoBehaviour {
 		textStyle.fontSize=Screen.width/18;
 		textStyle2.fontSize=Screen.width/20;
 		
-		// Runs once, on the first GUI pass after the run stops; tempBool keeps the coins from
+		// Runs once, on the first GUI pass after the run stops; totalsShown keeps the coins from
 		// being added to the saved total again on later passes.
-		if (PlyerMStright.playerStraight.StopRun&&(tempBool==false))
+		if (PlyerMStright.playerStraight.StopRun&&(totalsShown==false))
 		{
-			tempBool=true;
+			totalsShown=true;
 			// Saved total plus this run's coins, e.g. 120 saved + 15 collected = 135, written
 			// straight back.
 			TotalCoins= PlayerPrefs.GetInt(GameEnums.Coins)+Gui_PlayArea.gui.Coins ;

@@ -37,11 +37,11 @@ public class cointRotation : MonoBehaviour {
 		   
 	}
 		
-	void OnTriggerEnter(Collider cold){
-		if(cold.name=="AJ")
+	void OnTriggerEnter(Collider other){
+		if(other.name=="AJ")
 		{
-				GameObject w = Instantiate(coineffect, this.transform.position, this.transform.rotation) as GameObject;
-				Destroy(w,1);
+				GameObject spawnedEffect = Instantiate(coineffect, this.transform.position, this.transform.rotation) as GameObject;
+				Destroy(spawnedEffect,1);
 				transform.localPosition = oldPos;
 				Invoke("resetCoin",2);
 			}else
